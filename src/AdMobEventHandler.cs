@@ -42,7 +42,8 @@ public class AdMobEventHandler : MonoBehaviour {
 	{
 		// The object survives scene loads, so its handlers can fire in any later scene.
 		DontDestroyOnLoad (this.gameObject);
-		_AdmobInterstitialAd = new InterstitialAd(_VGAdsIdScript._AdmobAndroidIntersetialID);
+		// Loads the interstitial made in OnEnable, which carries the handlers.
+		_AdmobInterstitialAd.LoadAd (new AdRequest.Builder ().Build ());
 	}
 	public void ShowAdmob()
 	{
