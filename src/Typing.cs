@@ -15,11 +15,11 @@ public class Typing : MonoBehaviour {
 	IEnumerator Type(string message, float time)
 	{
 		Text text = GetComponent<Text> ();
-		text.text = "";
-		// The last letter shows when the time is over.
-		foreach (char letter in message) {
-			yield return new WaitForSeconds (time / message.Length);
-			text.text += letter;
+		// Each frame shows the letters due by then, so the whole message is out when the time is over.
+		for (float passed = 0; passed < time; passed += Time.deltaTime) {
+			text.text = message.Substring (0, (int)(message.Length * passed / time));
+			yield return null;
 		}
+		text.text = message;
 	}
 }

@@ -129,6 +129,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal double until;
+		internal int frame;
 
 		internal Coroutine (MonoBehaviour owner, IEnumerator routine)
 		{
@@ -137,10 +138,11 @@ namespace UnityEngine
 			Host.routines.Add (this);
 		}
 
-		// Runs to the next yield; a coroutine of a destroyed object stops.
+		// Runs to the next yield, at most once a frame; a coroutine of a destroyed object stops.
 		internal void Step ()
 		{
 			bool more = false;
+			frame = Host.frames;
 			if (owner)
 				Host.Safe (() => more = routine.MoveNext ());
 			if (more)
@@ -274,6 +276,7 @@ namespace UnityEngine
 		internal static string scene, pending;
 		internal static KeyCode key, next;
 		internal static double time;
+		internal static int frames;
 
 		public static void Press (KeyCode k) => next = k;
 
@@ -285,6 +288,7 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			time += Time.deltaTime;
+			frames++;
 			key = next;
 			next = KeyCode.None;
 			var due = later.ToArray ();
@@ -300,7 +304,7 @@ namespace UnityEngine
 			foreach (var b in Behaviours ().Where (b => b.enabled && b.started))
 				b.Call ("Update");
 			tick?.Invoke ();
-			foreach (var c in routines.ToArray ().Where (c => time >= c.until))
+			foreach (var c in routines.ToArray ().Where (c => time >= c.until && c.frame < frames))
 				c.Step ();
 			if (pending == null)
 				return;
