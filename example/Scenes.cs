@@ -17,7 +17,7 @@ public static class Scenes
 		Host.Builders["Game Over"] = BuildGameOver;
 	}
 
-	// What the first scene holds and keeps.
+	// What the first scene holds and keeps: AdsHandler goes beside AdmobVGScript, which keeps one copy of both.
 	public static void BuildAds ()
 	{
 		var ads = new GameObject ("Ads");
