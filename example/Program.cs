@@ -21,8 +21,7 @@ while ((line = Console.ReadLine ()) != null) {
 	Host.Safe (() => {
 		switch (words.FirstOrDefault ()) {
 		case "wait":
-			for (int i = 0; i < Math.Round (float.Parse (words[1]) * 50); i++)
-				Host.Frame (0.02f);
+			Host.Run (float.Parse (words[1]));
 			break;
 		case "key":
 			Host.Press (Enum.Parse<KeyCode> (words[1], true));

@@ -280,7 +280,14 @@ namespace UnityEngine
 
 		public static void Press (KeyCode k) => next = k;
 
-		// The enabled components of active objects, each looked at when it is reached.
+		// Runs frames of 1/50 s for that long.
+		public static void Run (float seconds)
+		{
+			for (int i = 0; i < Math.Round (seconds * 50); i++)
+				Frame (0.02f);
+		}
+
+		// The components of active objects, each looked at when it is reached.
 		internal static IEnumerable<Behaviour> Behaviours () => GameObject.all.ToArray ().Where (g => g.Live).SelectMany (g => g.comps.OfType<Behaviour> ().ToArray ()).Where (b => b && b.gameObject.Live);
 
 		public static void Frame (float seconds)

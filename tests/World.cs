@@ -21,11 +21,7 @@ public abstract class World
 		Scenes.BuildAds ();
 	}
 
-	protected static void Run (float seconds)
-	{
-		for (int i = 0; i < Math.Round (seconds * 50); i++)
-			Host.Frame (0.02f);
-	}
+	protected static void Run (float seconds) => Host.Run (seconds);
 
 	protected static string Scene => SceneManager.GetActiveScene ().name;
 
