@@ -30,7 +30,6 @@ public class AdMobEventHandler : MonoBehaviour {
 
 	void OnDisable() {
 
-		_AdmobInterstitialAd = new InterstitialAd(_VGAdsIdScript._AdmobAndroidIntersetialID);
 		_AdmobInterstitialAd.OnAdClosed -= new System.EventHandler<System.EventArgs>(_AdmobInterstitialAd_OnAdClosed);
 		_AdmobInterstitialAd.OnAdFailedToLoad -= new System.EventHandler<GoogleMobileAds.Api.AdFailedToLoadEventArgs>(_AdmobInterstitialAd_OnAdFailedToLoad);
 		_AdmobInterstitialAd.OnAdLeavingApplication -= new System.EventHandler<System.EventArgs>(_AdmobInterstitialAd_OnAdLeavingApplication);
@@ -75,16 +74,15 @@ public class AdMobEventHandler : MonoBehaviour {
 	{
 		if(debug)
 			Debug.Log (this.GetType().ToString() + "- OnAdFailedToLoad() was fired ");
-		// GameObject.Find sees only active objects; with no active "Loading" in the scene this
-		// throws instead of hiding.
-		GameObject.Find ("Loading").SetActive (false);
+		// Find returns null when no "Loading" is active, as in a later scene.
+		GameObject.Find ("Loading")?.SetActive (false);
 	}
 
 	void _AdmobInterstitialAd_OnAdClosed(object sender, System.EventArgs e)
 	{
 		if(debug)
 			Debug.Log (this.GetType().ToString() + "- OnCloseAd() was fired ");
-		GameObject.Find ("Loading").SetActive (false);
+		GameObject.Find ("Loading")?.SetActive (false);
 		Debug.Log ("Admob Closed");
 	}
 	#endregion

@@ -85,8 +85,8 @@ public class AdmobVGScript : MonoBehaviour {
 	void _interstitial_OnAdClosed(object sender, System.EventArgs e)
 	{
 		Debug.Log (this.GetType().ToString() + "- OnCloseAd() was fired ");
-		// Requires an active object named "Loading"; GameObject.Find skips inactive objects.
-		GameObject.Find ("Loading").SetActive (false);
+		// Find returns null when no "Loading" is active, as after the next scene has loaded.
+		GameObject.Find ("Loading")?.SetActive (false);
 	}
 
 	void _interstitial_OnAdFailedToLoad(object sender, GoogleMobileAds.Api.AdFailedToLoadEventArgs e)
@@ -94,7 +94,7 @@ public class AdmobVGScript : MonoBehaviour {
 		Debug.Log (this.GetType().ToString() + "- OnAdFailedToLoad() was fired ");
 		// Clears the flag, so a failed load is not reported as ready.
 		AdsHandler.Instance.admobadspreloaded = false;
-		GameObject.Find ("Loading").SetActive (false);
+		GameObject.Find ("Loading")?.SetActive (false);
 	}
 	#endregion
 }
