@@ -6,7 +6,9 @@ using UnityEngine;
 public class BubbleFast : MonoBehaviour {
 
 	int id;
+	Vector3 scale;
 	void OnEnable () {
+		scale = transform.localScale;
 		Pulse (0.9f);
 	}
 
@@ -19,5 +21,7 @@ public class BubbleFast : MonoBehaviour {
 	void OnDisable()
 	{
 		LeanTween.cancel (id);
+		// Back to the resting scale, so the next enable pulses from it.
+		transform.localScale = scale;
 	}
 }

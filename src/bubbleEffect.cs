@@ -7,7 +7,9 @@ using UnityEngine;
 public class bubbleEffect : MonoBehaviour {
 
 	int id1,id2;
+	Vector3 scale;
 	void OnEnable () {
+		scale = transform.localScale;
 		bubbleEffect1 ();
 	}
 
@@ -26,5 +28,7 @@ public class bubbleEffect : MonoBehaviour {
 		// Both ids are cancelled because either half may be running.
 		LeanTween.cancel (id1);
 		LeanTween.cancel (id2);
+		// Back to the resting scale, so the next enable pulses from it and not from mid-pulse.
+		transform.localScale = scale;
 	}
 }

@@ -174,16 +174,22 @@ public class Jobs : World
 		Assert.False (loading.activeSelf || ads.admobadspreloaded);
 		Run (0.02f);
 		Assert.True (ads.admobadspreloaded);
+		ads.LoadAd ();
+		Assert.DoesNotContain ("NullReferenceException", log.ToString ());
 	}
 
 	[Fact]
 	public void AdMobEventHandlerShowsItsInterstitialAndHidesLoadingInALaterScene ()
 	{
 		var loading = Level (8).loading;
-		loading.SetActive (true);
 		Get<AdMobEventHandler> ("Ads").ShowAdmob ();
-		Assert.False (loading.activeSelf);
 		Assert.Contains ("Admob Closed", log.ToString ());
+		Assert.DoesNotContain ("NullReferenceException", log.ToString ());
+		loading.SetActive (true);
+		var second = new GameObject ("Ads 2").AddComponent<AdMobEventHandler> ();
+		Run (0.04f);
+		second.ShowAdmob ();
+		Assert.False (loading.activeSelf);
 		Assert.DoesNotContain ("AdMobEventHandler-", log.ToString ());
 	}
 

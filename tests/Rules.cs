@@ -155,13 +155,19 @@ public class Rules : World
 	}
 
 	[Fact]
-	public void DisablingBubbleEffectStopsItsPulse ()
+	public void DisabledPulsesRestAtTheirScaleAndPulseFromItAgain ()
 	{
-		var pulse = new GameObject ("Pulse").AddComponent<bubbleEffect> ();
+		var pulses = new Behaviour[] { new GameObject ("Pulse").AddComponent<bubbleEffect> (), new GameObject ("Big").AddComponent<bubbleEffectBig> (), new GameObject ("Fast").AddComponent<BubbleFast> () };
 		Run (0.3f);
-		pulse.enabled = false;
-		var scale = pulse.transform.localScale;
+		foreach (var p in pulses)
+			p.enabled = false;
 		Run (1);
-		Assert.Equal (scale, pulse.transform.localScale);
+		foreach (var p in pulses) {
+			Assert.Equal (1, p.transform.localScale.x, 3);
+			p.enabled = true;
+		}
+		Run (1.24f);
+		foreach (var p in pulses)
+			Assert.Equal (1, p.transform.localScale.x, 2);
 	}
 }
